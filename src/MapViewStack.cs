@@ -141,7 +141,7 @@ namespace CircularStackView
 		}
 		public bool GetPreviousView(out MapView mv)
 		{
-			mv = m_views[m_current];
+			mv = CurrentView;
 			if(m_current == m_bottom || m_current<0)
 				return false;
 			m_current = MoveLeft(m_current);
@@ -164,7 +164,7 @@ namespace CircularStackView
 		}	
 		public bool GetNextView(out MapView mv)
 		{
-			mv = m_views[m_current];
+			mv = CurrentView;
 			if(m_current == m_top || mv.IsEmpty)
 				return false;
 			m_current = MoveRight(m_current);
