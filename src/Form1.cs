@@ -353,6 +353,7 @@ namespace CircularStackView
 				m_StackView.UpdateView();
 				UpdateLables();
 			}
+			dlg.Dispose();
 		}
 
 

@@ -58,6 +58,7 @@ namespace CircularStackView.Tests
 		private int SetStackLength(int length, string button)
 		{
 			int shown = 0;
+			SetStackDlg shownDlg = null;
 			Timer timer = new Timer();
 			timer.Interval = 100;
 			timer.Tick += delegate
@@ -66,6 +67,7 @@ namespace CircularStackView.Tests
 				if(dlg == null)
 					return;
 				timer.Stop();
+				shownDlg = dlg;
 				shown = dlg.StackLength;
 				dlg.StackLength = length;
 				((Button)dlg.Controls[button]).PerformClick();
@@ -73,6 +75,7 @@ namespace CircularStackView.Tests
 			timer.Start();
 			m_form.Menu.MenuItems[0].MenuItems[0].PerformClick();
 			timer.Dispose();
+			Assert.True(shownDlg.IsDisposed);
 			return shown;
 		}
 
