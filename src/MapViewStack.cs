@@ -228,16 +228,16 @@ namespace CircularStackView
 
 			// Rebuilds the ring with current at index 0, next views after it, and previous views
 			// counted back from the end. Next views are kept first when space runs short.
-			MapView[] oldviews = new MapView[length];
+			MapView[] newviews = new MapView[length];
 			int current = m_current;
-			oldviews[0] = m_views[m_current];
+			newviews[0] = m_views[m_current];
 
 			int nexttotal = Math.Min(length-1, nextcount);
 			MapView mv; 
 			for(int i=1; i<=nexttotal; i++)
 			{
 				if(GetNextView(out mv))
-					oldviews[i] = mv;
+					newviews[i] = mv;
 
 			}
 			int prevtotal = Math.Min(length - 1 - nexttotal, prevcount);
@@ -246,7 +246,7 @@ namespace CircularStackView
 			for(int i=0; i<prevtotal ; i++)
 			{
 				if(GetPreviousView(out mv))
-					oldviews[length -1-i] = mv;
+					newviews[length -1-i] = mv;
 
 			}	
 			m_top = nexttotal >0?nexttotal:0;
@@ -255,7 +255,7 @@ namespace CircularStackView
 			m_bottom = prevtotal >0? length-prevtotal:0;
 			m_current = 0;
 
-			m_views = oldviews;
+			m_views = newviews;
  
 		}
 	}
