@@ -137,7 +137,7 @@ namespace CircularStackView
 			{
 				// NumericUpDown throws ArgumentOutOfRangeException outside its 3..32 range, so
 				// callers must pass a length within it.
-				numericUpDown1.Value = (decimal)value;
+				numericUpDown1.Value = value;
 			}
 		}
 	}
